@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class reklamkontrol : MonoBehaviour {
+    public GameObject reklam;
+    private int ekranGenisligi;
+    public virtual void Awake() {
+    }
+}
