@@ -124,7 +124,7 @@ using UnityEngine;
 		// R without Shift reloads the level. With Shift it bounces the car instead.
 		if(Input.GetKeyDown(KeyCode.R))	// reload the level
 			if(!shiftDown)
-				Application.LoadLevel( 0 );
+				Application.LoadLevel( Application.loadedLevel );
 
 		if(Input.GetKeyDown(KeyCode.PageUp))		// previous car
 			SwitchCar(-1);

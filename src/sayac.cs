@@ -32,11 +32,14 @@ public class sayac : MonoBehaviour {
             int saniye = (int) (kalanZaman % 60);
             Yazdir.text = dakika.ToString() + ":" + saniye.ToString();
         }
-        // Once time runs out, it is clamped to zero and zamanBittiMi is set on every later frame.
+        // Once time runs out, it is clamped to zero, and zamanBittiMi and the pause menu's game over
+        // are set on every later frame.
         if(!(ap > 0)) {
             print("sayacbitti");
             ap = 0;
             zamanBittiMi = true;
+            PauseMenu.oyunBittiMi = true;
+            PauseMenu.paused = true;
             Yazdir.text = "0:0";
         }
     }
