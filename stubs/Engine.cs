@@ -53,6 +53,8 @@ namespace UnityEngine
         public static void Lift(int id)
         {
             int i = touches.FindIndex(t => t.fingerId == id);
+            if (i < 0)
+                throw new ArgumentException("no finger " + id + " is down");
             touches[i] = new Touch { fingerId = id, position = touches[i].position, phase = TouchPhase.Ended };
         }
 
@@ -71,11 +73,18 @@ namespace UnityEngine
             Time.timeSinceLevelLoad += Time.deltaTime;
             clock += Time.deltaTime;
             foreach (MonoBehaviour b in Behaviours())
-                if (!b.awake && (b.awake = true))
+                if (!b.awake)
+                {
+                    b.awake = true;
                     Call(b, "Awake");
+                }
             foreach (MonoBehaviour b in Behaviours())
-                if (!b.started && (b.started = true) && Call(b, "Start") is IEnumerator routine)
-                    StartCoroutine(b, routine);
+                if (!b.started)
+                {
+                    b.started = true;
+                    if (Call(b, "Start") is IEnumerator routine)
+                        StartCoroutine(b, routine);
+                }
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
             {
                 Send("FixedUpdate");
