@@ -83,7 +83,7 @@ namespace UnityEngine
                 {
                     b.started = true;
                     if (Call(b, "Start") is IEnumerator routine)
-                        StartCoroutine(b, routine);
+                        Advance(b, routine);
                 }
             for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
             {
@@ -133,10 +133,8 @@ namespace UnityEngine
 
         internal static void Draw(string what, Rect rect) => drawn.Add((what, rect, GUI.matrix.angle));
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Advance(owner, routine);
-
         // Runs a coroutine to its next yield; a WaitForSeconds holds it for that much scaled time.
-        static void Advance(MonoBehaviour owner, IEnumerator routine)
+        internal static void Advance(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {

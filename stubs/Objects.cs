@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         internal bool awake, started;
         public static void print(object message) => Console.WriteLine(message);
-        public void StartCoroutine_Auto(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StartCoroutine_Auto(IEnumerator routine) => Engine.Advance(this, routine);
     }
 
     public class Transform : Component
