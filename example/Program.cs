@@ -73,7 +73,7 @@ public static class Commands
 
     static void Show()
     {
-        Console.WriteLine($"level {Application.loadedLevel}, time {Time.timeSinceLevelLoad:0.00} s");
+        Console.WriteLine($"level {Application.loadedLevel}, time {Time.timeSinceLevelLoad:0.00} s" + (AudioListener.pause ? ", sound paused" : ""));
         foreach (var d in Engine.drawn)
             Console.WriteLine($"  {d.what} at {d.rect}" + (d.angle != 0 ? $" rotated {d.angle:0.#}" : ""));
         foreach (GameObject g in Engine.objects.Where(g => g.activeSelf))

@@ -75,9 +75,11 @@ public class pauseMenu : MonoBehaviour {
     
     /// <summary>
     /// OnGUI starts this on every GUI event while the game-over screen shows. Once carptiMi is set,
-    /// calls skip the wait and only refresh the best score.
+    /// calls skip the wait and only refresh the best score. A call that waited resumes outside
+    /// OnGUI, so only one that did not wait draws the label.
     /// </summary>
     public virtual System.Collections.IEnumerator durdur() {
+        bool onGUIdaMi = carptiMi;
         if(!carptiMi) {
             yield return new WaitForSeconds(2);
             pauseGame();
@@ -104,7 +106,8 @@ public class pauseMenu : MonoBehaviour {
         }
         bestScoreArkaplan.SetActive(true);
         paraBonus.SetActive(false);
-        GUI.Label(new Rect(X*Screen.width,Y*Screen.height,XL*Screen.width,YL*Screen.height), string.Format("{0:0.}","Best score : " + PlayerPrefs.GetInt("Para1")), BigTextStyle);
+        if(onGUIdaMi)
+            GUI.Label(new Rect(X*Screen.width,Y*Screen.height,XL*Screen.width,YL*Screen.height), string.Format("{0:0.}","Best score : " + PlayerPrefs.GetInt("Para1")), BigTextStyle);
     }
     
     /// <summary>
@@ -137,9 +140,10 @@ public class pauseMenu : MonoBehaviour {
                 Application.LoadLevel(Application.loadedLevel);
             }
             if(GUI.Button(new Rect(Screen.width - Screen.width / KoordinatX, (Screen.height - Screen.height / KoordinatY) + 240, Screen.width - Screen.width / BolumX, Screen.height - Screen.height / BolumY), MainMenu)) {
-                // Time scale persists across scene loads, so it is restored before returning to
-                // the menu.
+                // Time scale and the sound pause persist across scene loads, so both are restored
+                // before returning to the menu.
                 Time.timeScale = 1;
+                AudioListener.pause = false;
                 Application.LoadLevel(0);
             }
         }

@@ -18,6 +18,7 @@ namespace UnityEngine
         public static readonly List<Touch> touches = new List<Touch>();
         public static Vector2? click;
         public static bool quit;
+        static bool inGui;
 
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static int pendingLevel = -1;
@@ -99,7 +100,9 @@ namespace UnityEngine
                 Advance(r.owner, r.routine);
             drawn.Clear();
             GUI.matrix = default;
+            inGui = true;
             Send("OnGUI");
+            inGui = false;
             foreach (Object o in destroyQueue)
             {
                 o.destroyed = true;
@@ -118,7 +121,7 @@ namespace UnityEngine
                 touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = TouchPhase.Stationary };
         }
 
-        // Clears what a run keeps between scenes: saved values, input, time scale and quitting.
+        // Clears what a run keeps between scenes: saved values, input, time scale, sound pause and quitting.
         public static void Reset()
         {
             PlayerPrefs.values.Clear();
@@ -128,10 +131,17 @@ namespace UnityEngine
             click = null;
             Input.acceleration = Vector3.zero;
             Time.timeScale = 1;
+            AudioListener.pause = false;
             quit = false;
         }
 
-        internal static void Draw(string what, Rect rect) => drawn.Add((what, rect, GUI.matrix.angle));
+        // GUI calls draw only while OnGUI runs, as in the engine; elsewhere they throw.
+        internal static void Draw(string what, Rect rect)
+        {
+            if (!inGui)
+                throw new ArgumentException("GUI drawn outside OnGUI: " + what);
+            drawn.Add((what, rect, GUI.matrix.angle));
+        }
 
         // Runs a coroutine to its next yield; a WaitForSeconds holds it for that much scaled time.
         internal static void Advance(MonoBehaviour owner, IEnumerator routine)

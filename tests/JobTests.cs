@@ -147,13 +147,13 @@ public class JobTests
         Assert.Equal(1, Application.loadedLevel);
         Assert.True(Time.timeSinceLevelLoad < 0.1f);
         Game.Do("key Escape", "frames 1", "click 640 540", "frames 3");
-        Assert.Equal((0, 1f), (Application.loadedLevel, Time.timeScale));
+        Assert.Equal((0, 1f, false), (Application.loadedLevel, Time.timeScale, AudioListener.pause));
     }
 
     [Fact]
     public void GameOverKeepsTheBestScore()
     {
-        Game.Start(1);
+        var output = Game.Start(1);
         PlayerPrefs.SetInt("Para1", 5);
         Game.Do("frames 1", "set MAIN.CarMain.para 42", "set MAIN.pauseMenu.oyunBittiMi true", "set MAIN.pauseMenu.paused true", "frames 1");
         Assert.True(Game.Drawn("button gameOver", "button restart", "button mainMenu"));
@@ -164,6 +164,7 @@ public class JobTests
         Assert.True(Game.Drawn("label Best score : 42", "button gameOver"));
         Assert.NotNull(GameObject.Find("BestScore"));
         Assert.Null(GameObject.Find("Money"));
+        Assert.DoesNotContain("outside OnGUI", output.ToString());
     }
 
     [Fact]
