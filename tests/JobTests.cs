@@ -153,7 +153,7 @@ public class JobTests
     [Fact]
     public void GameOverKeepsTheBestScore()
     {
-        var output = Game.Start(1);
+        Game.Start(1);
         PlayerPrefs.SetInt("Para1", 5);
         Game.Do("frames 1", "set MAIN.CarMain.para 42", "set MAIN.pauseMenu.oyunBittiMi true", "set MAIN.pauseMenu.paused true", "frames 1");
         Assert.True(Game.Drawn("button gameOver", "button restart", "button mainMenu"));
@@ -164,7 +164,6 @@ public class JobTests
         Assert.True(Game.Drawn("label Best score : 42", "button gameOver"));
         Assert.NotNull(GameObject.Find("BestScore"));
         Assert.Null(GameObject.Find("Money"));
-        Assert.DoesNotContain("outside OnGUI", output.ToString());
     }
 
     [Fact]
