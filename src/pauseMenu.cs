@@ -140,10 +140,9 @@ public class pauseMenu : MonoBehaviour {
                 Application.LoadLevel(Application.loadedLevel);
             }
             if(GUI.Button(new Rect(Screen.width - Screen.width / KoordinatX, (Screen.height - Screen.height / KoordinatY) + 240, Screen.width - Screen.width / BolumX, Screen.height - Screen.height / BolumY), MainMenu)) {
-                // Time scale and the sound pause persist across scene loads, so both are restored
-                // before returning to the menu.
-                Time.timeScale = 1;
-                AudioListener.pause = false;
+                // Time scale, the sound pause and the cursor persist across scene loads, so the game
+                // is resumed before returning to the menu, as Restart does.
+                resumeGame();
                 Application.LoadLevel(0);
             }
         }
