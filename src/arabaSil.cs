@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class arabaSil : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class pauseMenu : MonoBehaviour {
@@ -170,9 +169,9 @@ public class pauseMenu : MonoBehaviour {
     /// leveller must be longer than the current scene index. The value 100 is saved under "level"
     /// followed by that index.
     /// </summary>
-    public virtual void levelKaydet(object levelNumarasi) {
-        leveller[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(levelNumarasi)] = 100;
-        PlayerPrefs.SetInt("level" + levelNumarasi, leveller[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(levelNumarasi)]);
+    public virtual void levelKaydet(int levelNumarasi) {
+        leveller[levelNumarasi] = 100;
+        PlayerPrefs.SetInt("level" + levelNumarasi, leveller[levelNumarasi]);
         print("level  " + levelNumarasi + "   kayıt edildi");
     }
 }
