@@ -20,8 +20,7 @@ public class loading : MonoBehaviour {
     public virtual void Start() {
         ekranGenisligiX = Screen.width;
         ekranGenisligiY = Screen.height;
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on during play.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         if(al) {
             al = false;
         }

@@ -242,6 +242,11 @@ namespace UnityEngine
         public static bool showCursor = true, lockCursor;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class PlayerPrefs
     {
         public static readonly SortedDictionary<string, int> values = new SortedDictionary<string, int>();
