@@ -9,7 +9,7 @@ public class arabaSil : MonoBehaviour {
     private CarMain mainMenu;
     private GameObject Car;
     public virtual void Start() {
-        pausemenu = ((pauseMenu)(@gameObject.GetComponent(typeof(pauseMenu))));
+        pausemenu = ((pauseMenu)(gameObject.GetComponent(typeof(pauseMenu))));
         Car = GameObject.FindWithTag("car");
         mainMenu = ((CarMain)(GameObject.Find("MAIN").GetComponent(typeof(CarMain))));
         // The money label starts fully transparent until a bonus fades it in.
@@ -44,11 +44,11 @@ public class arabaSil : MonoBehaviour {
             yield return new WaitForSeconds(0.004f);
             Para1.color = new Color(1, 1, 1, i);
             yield return new WaitForSeconds(0.001f);
-            Para1.transform.position = ((Vector3)(Para1.transform.position = new Vector3(Para1.transform.position.x, Para1.transform.position.y + 0.006f, Para1.transform.position.z)));
+            Para1.transform.position = new Vector3(Para1.transform.position.x, Para1.transform.position.y + 0.006f, Para1.transform.position.z);
             i -= 0.02f;
         }
-        Para1.transform.position = ((Vector3)(Para1.transform.position = new Vector3(0.5f, Para1.transform.position.y, Para1.transform.position.z)));
-        Para1.transform.position = ((Vector3)(Para1.transform.position = new Vector3(Para1.transform.position.x, 0.5f, Para1.transform.position.z)));
-        Para1.transform.position = ((Vector3)(Para1.transform.position = new Vector3(Para1.transform.position.x, Para1.transform.position.y, 0)));
+        Para1.transform.position = new Vector3(0.5f, Para1.transform.position.y, Para1.transform.position.z);
+        Para1.transform.position = new Vector3(Para1.transform.position.x, 0.5f, Para1.transform.position.z);
+        Para1.transform.position = new Vector3(Para1.transform.position.x, Para1.transform.position.y, 0);
     }
 }

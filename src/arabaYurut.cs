@@ -6,6 +6,6 @@ public class arabaYurut : MonoBehaviour {
     /// Sets a fixed forward velocity of 5 every frame, replacing whatever physics produced.
     /// </summary>
     public virtual void Update() {
-        this.@rigidbody.velocity = new Vector3(0, 0, 5);
+        rigidbody.velocity = new Vector3(0, 0, 5);
     }
 }

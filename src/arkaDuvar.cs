@@ -13,7 +13,7 @@ public class arkaDuvar : MonoBehaviour {
     public virtual void Update() {
         if(!(araba.transform.rotation.y <= -0.7f)) {
             if(!(araba.transform.rotation.y >= 0.7f) && ileriGit.arabaNereyeGidiyor == 1) {
-                this.transform.position = ((Vector3)(this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, araba.transform.position.z - 25)));
+                this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, araba.transform.position.z - 25);
             }
         }
     }

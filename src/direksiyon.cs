@@ -38,7 +38,7 @@ public class direksiyon : MonoBehaviour {
             Touch[] touch = Input.touches;
             while (n < touch.Length) {
                 if(touch[n].fingerId == parmakId) {
-                    parmakPosizyon = ((Vector2)(touch[n].position));
+                    parmakPosizyon = touch[n].position;
                     if(touch[n].phase == TouchPhase.Ended || touch[n].phase == TouchPhase.Canceled) {
                         direksiyonTutuluyor = false;
                     }
@@ -103,6 +103,6 @@ public class direksiyon : MonoBehaviour {
         Matrix4x4 eskiMatris = GUI.matrix;
         GUIUtility.RotateAroundPivot(-direksiyonEgim, direksiyonKonum.center + deltaPivot);
         GUI.DrawTexture(direksiyonKonum, direksiyonTexture);
-        GUI.matrix = ((Matrix4x4)(eskiMatris));
+        GUI.matrix = eskiMatris;
     }
 }

@@ -16,8 +16,8 @@ public class sürekliAraba : MonoBehaviour {
     public virtual void Update() {
         // zamanAraligi holds the next spawn time in seconds since load, so one car spawns every
         // 1.5 s.
-        this.sayac = zamanAraligi - Time.timeSinceLevelLoad;
-        if(!(this.sayac > 0)) {
+        sayac = zamanAraligi - Time.timeSinceLevelLoad;
+        if(!(sayac > 0)) {
             zamanAraligi = Time.timeSinceLevelLoad + 1.5f;
             int sayi = 0;
             // The int overload excludes 6, so sayi is 0 to 5 and the default branch never runs.

@@ -13,7 +13,7 @@ public class textureEffect : MonoBehaviour {
             yield return new WaitForSeconds(0.004f);
             Texture1.color = new Color(1, 1, 1, i);
             yield return new WaitForSeconds(0.001f);
-            Texture1.transform.position = ((Vector3)(Texture1.transform.position = new Vector3(Texture1.transform.position.x, Texture1.transform.position.y + 0.006f, Texture1.transform.position.z)));
+            Texture1.transform.position = new Vector3(Texture1.transform.position.x, Texture1.transform.position.y + 0.006f, Texture1.transform.position.z);
             i -= 0.02f;
         }
     }
