@@ -73,8 +73,6 @@ using UnityEngine;
 	public virtual void  Update()
 	{
 
-        bool oyunbittimi=true;
-
  // The score timer holds zamanAraligi as the next due time. Once that time has passed, the next
  // tick is set one second ahead and a score step is added, so the score grows about once per
  // second whatever the frame rate.
@@ -87,9 +85,8 @@ using UnityEngine;
         }
 
 
-        // This is true only when the car is parked. The three pause flags are written again on
-        // every frame while it stays parked.
-        if (carParked==oyunbittimi)
+        // The three pause flags are written again on every frame while the car stays parked.
+        if (carParked)
         {
         
         

@@ -20,10 +20,9 @@ public class anaMenu : MonoBehaviour {
     }
     
     public virtual void siteAc() {
-        int sayi = 0;
         // The int overload of Random.Range excludes the upper bound, so sayi is 0 to 4 and the
         // default branch never runs.
-        sayi = Random.Range(0,5);
+        int sayi = Random.Range(0,5);
         switch(sayi)
         {
             case 0 :

@@ -28,12 +28,10 @@ public class arabaOlustur : MonoBehaviour {
     }
     
     public virtual void rastGeleAta(GameObject araba) {
-        Vector3 carPosition = new Vector3();
-        Vector3 arabaSiniriPos = new Vector3();
-        carPosition = GameObject.FindWithTag("car").transform.position;
+        Vector3 carPosition = GameObject.FindWithTag("car").transform.position;
         // The int range gives x 105 to 126. The float range gives z 500 to 850 units ahead of the
         // player.
-        arabaSiniriPos = new Vector3(Random.Range(105, 127), 0, Random.Range(carPosition.z + 500, carPosition.z + 850));
+        Vector3 arabaSiniriPos = new Vector3(Random.Range(105, 127), 0, Random.Range(carPosition.z + 500, carPosition.z + 850));
         araba.transform.position = arabaSiniriPos;
     }
 }

@@ -152,10 +152,8 @@ public class pauseMenu : MonoBehaviour {
     /// 0. With 5 scenes, scene 3 loads 4 and scene 4 loads 0.
     /// </summary>
     public virtual void LoadNextLevel() {
-        int totalLevels;
-        int nextLevel;
-        totalLevels = Application.levelCount;
-        nextLevel = Application.loadedLevel;
+        int totalLevels = Application.levelCount;
+        int nextLevel = Application.loadedLevel;
         totalLevels -= 1;
         if(nextLevel < totalLevels) {
             levelKaydet(nextLevel);

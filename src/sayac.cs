@@ -19,10 +19,8 @@ public class sayac : MonoBehaviour {
             // Remaining seconds are Baslangic minus scaled time since load. Baslangic 125 after 5
             // s gives 120, shown as "2:0" because seconds are not zero-padded.
             ap = Baslangic - Time.timeSinceLevelLoad;
-            int dakika = default(int);
-            int saniye = default(int);
-            dakika = (int) (ap / 60);
-            saniye = (int) (ap % 60);
+            int dakika = (int) (ap / 60);
+            int saniye = (int) (ap % 60);
             Yazdir.text = dakika.ToString() + ":" + saniye.ToString();
         } else {
             // While paused, the last remaining time is shown unchanged.

@@ -19,9 +19,8 @@ public class sürekliAraba : MonoBehaviour {
         sayac = zamanAraligi - Time.timeSinceLevelLoad;
         if(!(sayac > 0)) {
             zamanAraligi = Time.timeSinceLevelLoad + 1.5f;
-            int sayi = 0;
             // The int overload excludes 6, so sayi is 0 to 5 and the default branch never runs.
-            sayi = Random.Range(0,6);
+            int sayi = Random.Range(0,6);
             switch(sayi)
             {
                 case 0 :
@@ -50,15 +49,12 @@ public class sürekliAraba : MonoBehaviour {
     }
     
     public virtual void rastGeleAta(GameObject araba) {
-        Quaternion objectRotation = new Quaternion();
-        objectRotation = Quaternion.identity;
+        Quaternion objectRotation = Quaternion.identity;
         // Every spawned car gets the same rotation of -90 degrees about x.
         objectRotation.eulerAngles = new Vector3(-90, 0 , 0);
-        Vector3 carPosition = new Vector3();
-        Vector3 arabaSiniriPos = new Vector3();
-        carPosition = GameObject.FindWithTag("car").transform.position;
+        Vector3 carPosition = GameObject.FindWithTag("car").transform.position;
         // Spawns at x 105 to 126, between 160 and 350 units ahead of the car.
-        arabaSiniriPos = new Vector3(Random.Range(105, 127), 0, Random.Range(carPosition.z + 160, carPosition.z + 350));
+        Vector3 arabaSiniriPos = new Vector3(Random.Range(105, 127), 0, Random.Range(carPosition.z + 160, carPosition.z + 350));
         Object.Instantiate(araba, arabaSiniriPos, objectRotation);
     }
 }
