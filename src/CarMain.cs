@@ -78,7 +78,7 @@ using UnityEngine;
  // second whatever the frame rate.
  sayac=zamanAraligi-Time.timeSinceLevelLoad;
 
-         if (!(sayac>0))
+         if (sayac<=0)
         {
             zamanAraligi = Time.timeSinceLevelLoad + 1;
             paraEkle();

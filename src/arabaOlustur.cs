@@ -18,10 +18,10 @@ public class arabaOlustur : MonoBehaviour {
     /// </summary>
     public virtual void FixedUpdate() {
         for(int i = 0; i < araba1.Length; i++) {
-            if(!(GameObject.FindWithTag("car").transform.position.z - 8 >= araba1[i].transform.position.z)) {
+            if(GameObject.FindWithTag("car").transform.position.z - 8 < araba1[i].transform.position.z) {
                 araba1[i].rigidbody.velocity = new Vector3(0, 0, 5);
             }
-            if(!(GameObject.FindWithTag("car").transform.position.z - 8 <= araba1[i].transform.position.z)) {
+            if(GameObject.FindWithTag("car").transform.position.z - 8 > araba1[i].transform.position.z) {
                 rastGeleAta(araba1[i]);
             }
         }

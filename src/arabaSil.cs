@@ -27,7 +27,7 @@ public class arabaSil : MonoBehaviour {
             // 108 km/h.
             float speedkmsaat = (new Vector2(Vector3.Dot(Car.rigidbody.velocity, Car.transform.forward), Vector3.Dot(Car.rigidbody.velocity, Car.transform.right))).magnitude;
             // A bonus needs a sideways gap under 4 units and a speed above 100 km/h.
-            if(!(aradakiFark >= 4) && !(speedkmsaat * 3.6f <= 100)) {
+            if(aradakiFark < 4 && speedkmsaat * 3.6f > 100) {
                 mainMenu.paraEkle(300);
                 StartCoroutine_Auto(paraAnimasyon());
             }

@@ -11,8 +11,8 @@ public class arkaDuvar : MonoBehaviour {
     /// the rotation's y stays within ±0.7, roughly under 90 degrees of yaw.
     /// </summary>
     public virtual void Update() {
-        if(!(araba.transform.rotation.y <= -0.7f)) {
-            if(!(araba.transform.rotation.y >= 0.7f) && ileriGit.arabaNereyeGidiyor == 1) {
+        if(araba.transform.rotation.y > -0.7f) {
+            if(araba.transform.rotation.y < 0.7f && ileriGit.arabaNereyeGidiyor == 1) {
                 this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, araba.transform.position.z - 25);
             }
         }

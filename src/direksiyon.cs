@@ -50,17 +50,17 @@ public class direksiyon : MonoBehaviour {
             float parmakEgim = Vector2.Angle(Vector2.up, parmakPosizyon - direksiyonMerkez);
             // Touches within 20 px of the centre are ignored, because the angle swings sharply
             // there.
-            if(!(Vector2.Distance(parmakPosizyon, direksiyonMerkez) <= 20)) {
-                if(!(parmakPosizyon.x <= direksiyonMerkez.x)) {
+            if(Vector2.Distance(parmakPosizyon, direksiyonMerkez) > 20) {
+                if(parmakPosizyon.x > direksiyonMerkez.x) {
                     direksiyonEgim -= parmakEgim - direksiyonEskiEgim;
                 } else {
                     direksiyonEgim += parmakEgim - direksiyonEskiEgim;
                 }
             }
-            if(!(direksiyonEgim <= maksimumDonusAcisi)) {
+            if(direksiyonEgim > maksimumDonusAcisi) {
                 direksiyonEgim = maksimumDonusAcisi;
             } else {
-                if(!(direksiyonEgim >= -maksimumDonusAcisi)) {
+                if(direksiyonEgim < -maksimumDonusAcisi) {
                     direksiyonEgim = -maksimumDonusAcisi;
                 }
             }
@@ -85,10 +85,10 @@ public class direksiyon : MonoBehaviour {
             // degrees per frame.
             if(!Mathf.Approximately(0, direksiyonEgim)) {
                 float duzelmeMiktari = direksiyonDuzelmeHizi * Time.deltaTime;
-                if(!(Mathf.Abs(duzelmeMiktari) <= Mathf.Abs(direksiyonEgim))) {
+                if(Mathf.Abs(duzelmeMiktari) > Mathf.Abs(direksiyonEgim)) {
                     direksiyonEgim = 0;
                 } else {
-                    if(!(direksiyonEgim <= 0)) {
+                    if(direksiyonEgim > 0) {
                         direksiyonEgim -= duzelmeMiktari;
                     } else {
                         direksiyonEgim += duzelmeMiktari;

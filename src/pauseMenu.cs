@@ -98,7 +98,7 @@ public class pauseMenu : MonoBehaviour {
         }
         // Stores the larger of the saved best and the current money under "Para1".
         int enBuyukSkor = PlayerPrefs.GetInt("Para1");
-        if(!(enBuyukSkor <= carmain.para)) {
+        if(enBuyukSkor > carmain.para) {
             PlayerPrefs.SetInt("Para1", enBuyukSkor);
         } else {
             PlayerPrefs.SetInt("Para1", (int)(carmain.para));

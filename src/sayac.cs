@@ -31,7 +31,7 @@ public class sayac : MonoBehaviour {
         }
         // Once time runs out, it is clamped to zero, and zamanBittiMi and the pause menu's game over
         // are set on every later frame.
-        if(!(ap > 0)) {
+        if(ap <= 0) {
             print("sayacbitti");
             ap = 0;
             zamanBittiMi = true;

@@ -17,7 +17,7 @@ public class sürekliAraba : MonoBehaviour {
         // zamanAraligi holds the next spawn time in seconds since load, so one car spawns every
         // 1.5 s.
         sayac = zamanAraligi - Time.timeSinceLevelLoad;
-        if(!(sayac > 0)) {
+        if(sayac <= 0) {
             zamanAraligi = Time.timeSinceLevelLoad + 1.5f;
             // The int overload excludes 6, so sayi is 0 to 5 and the default branch never runs.
             int sayi = Random.Range(0,6);
