@@ -45,7 +45,7 @@ using UnityEngine;
 
 	private float zamanAraligi = 1;
 	private float sayac;
-	private float KM;
+	private float hiz;
 	public float para = 0;
 
     [NonSerialized]
@@ -466,7 +466,7 @@ using UnityEngine;
         GUI.Label(new Rect(scoreText.x, scoreText.y, 100, 40), "SCORE", TextStyle);
         GUI.Label(new Rect(scoreBox.x, scoreBox.y, 100, 40), String.Format("{0:0.}", para), BigTextStyle);
 
-        KM = speed;
+        hiz = speed;
 		String gearIn;
 		int gearOut;
 		
@@ -496,9 +496,9 @@ using UnityEngine;
 
     public virtual void paraEkle() 
     {
-        // KM holds the planar speed in m/s, not km/h. It is set in OnGUI, so each step uses the
+        // hiz holds the planar speed in m/s. It is set in OnGUI, so each step uses the
         // speed from the last drawn frame. At 72 km/h (20 m/s) the score grows by 0.6 per second.
-        para += KM * 0.03f;
+        para += hiz * 0.03f;
     }
     
     public virtual void paraEkle(int bonus) 

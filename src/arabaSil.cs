@@ -6,12 +6,12 @@ public class arabaSil : MonoBehaviour {
     public GUITexture Para1;
     private float aradakiFark;
     private pauseMenu pausemenu;
-    private CarMain mainMenu;
+    private CarMain carmain;
     private GameObject Car;
     public virtual void Start() {
         pausemenu = ((pauseMenu)(gameObject.GetComponent(typeof(pauseMenu))));
         Car = GameObject.FindWithTag("car");
-        mainMenu = ((CarMain)(GameObject.Find("MAIN").GetComponent(typeof(CarMain))));
+        carmain = ((CarMain)(GameObject.Find("MAIN").GetComponent(typeof(CarMain))));
         // The money label starts fully transparent until a bonus fades it in.
         Para1.color = new Color(1, 1, 1, 0);
     }
@@ -25,10 +25,10 @@ public class arabaSil : MonoBehaviour {
             aradakiFark = Mathf.Abs(otherObject.transform.position.x - GameObject.FindWithTag("car").transform.position.x);
             // Horizontal speed in metres per second. Multiplying by 3.6 gives km/h, e.g. 30 m/s is
             // 108 km/h.
-            float speedkmsaat = (new Vector2(Vector3.Dot(Car.rigidbody.velocity, Car.transform.forward), Vector3.Dot(Car.rigidbody.velocity, Car.transform.right))).magnitude;
+            float speed = (new Vector2(Vector3.Dot(Car.rigidbody.velocity, Car.transform.forward), Vector3.Dot(Car.rigidbody.velocity, Car.transform.right))).magnitude;
             // A bonus needs a sideways gap under 4 units and a speed above 100 km/h.
-            if(aradakiFark < 4 && speedkmsaat * 3.6f > 100) {
-                mainMenu.paraEkle(300);
+            if(aradakiFark < 4 && speed * 3.6f > 100) {
+                carmain.paraEkle(300);
                 StartCoroutine_Auto(paraAnimasyon());
             }
             Destroy(otherObject.gameObject);
